@@ -25,6 +25,7 @@ namespace TalviZo
         {
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                 if (!File.Exists(fileName))
                 {
                     File.Create(fileName).Dispose();
