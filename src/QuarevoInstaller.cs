@@ -38,7 +38,7 @@ namespace TalviZo
         {
             try
             {
-                InstallHelpers.RunWithReporting(50, 100, _controller, EmergencyCertificateOverride, "Emergency Rnager Remote Certificate Override");
+                InstallHelpers.RunWithReporting(50, 100, _controller, EmergencyCertificateOverride, "Emergency Ranger Remote Certificate Override");
             }
             catch (Exception ex)
             {
