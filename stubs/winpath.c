@@ -57,30 +57,6 @@ int open(const char *path, int flags, ...)
     return REAL(open)(winpath(path, buf), flags, mode);
 }
 
-int open64(const char *path, int flags, ...)
-{
-    char buf[PATH_MAX];
-    va_list ap;
-    mode_t mode;
-
-    va_start(ap, flags);
-    mode = va_arg(ap, mode_t);
-    va_end(ap);
-    return REAL(open64)(winpath(path, buf), flags, mode);
-}
-
-int openat(int dirfd, const char *path, int flags, ...)
-{
-    char buf[PATH_MAX];
-    va_list ap;
-    mode_t mode;
-
-    va_start(ap, flags);
-    mode = va_arg(ap, mode_t);
-    va_end(ap);
-    return REAL(openat)(dirfd, winpath(path, buf), flags, mode);
-}
-
 int stat(const char *path, struct stat *st)
 {
     char buf[PATH_MAX];
