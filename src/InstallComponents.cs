@@ -126,12 +126,12 @@ namespace TalviZo
         #endregion
 
         /// <summary>
-        /// This is true only with more than one Ranger file; with the single setup entry it is
-        /// false, so the Ranger install, uninstall and cleanup are all skipped.
+        /// This is true whenever there is a Ranger file; with none, the Ranger install, uninstall
+        /// and cleanup are all skipped.
         /// </summary>
         public static bool NeedToInstallRangerFiles()
         {
-            return (RangerFiles.Count > 1);
+            return (RangerFiles.Count > 0);
         }
 
         /// <summary>

@@ -84,8 +84,10 @@ namespace TalviZo
                 FileName = "msiexec",
                 Arguments = string.Format("/i \"{0}\" /quiet", fileName)
             };
-            Process _msiProcess = Process.Start(_msiStart);
-            _msiProcess.WaitForExit();
+            using (Process _msiProcess = Process.Start(_msiStart))
+            {
+                _msiProcess.WaitForExit();
+            }
         }
 
         internal static void RunExeFile(string fileName)
@@ -98,20 +100,22 @@ namespace TalviZo
                 Arguments = "/S",
                 WindowStyle = ProcessWindowStyle.Hidden
             };
-            Process _exeProcess = Process.Start(_exeStart);
-            _exeProcess.WaitForExit();
+            using (Process _exeProcess = Process.Start(_exeStart))
+            {
+                _exeProcess.WaitForExit();
+            }
         }
 
         internal static void RegisterFile(string fileName)
         {
             // This starts without waiting and ignores the exit code, so a failed registration goes
             // unreported.
-            Process.Start("regsvr32.exe", string.Format("/s \"{0}\"", fileName));
+            Process.Start("regsvr32.exe", string.Format("/s \"{0}\"", fileName)).Dispose();
         }
 
         internal static void DeRegisterFile(string fileName)
         {
-            Process.Start("regsvr32.exe", string.Format("/u /s \"{0}\"", fileName));
+            Process.Start("regsvr32.exe", string.Format("/u /s \"{0}\"", fileName)).Dispose();
         }
 
         internal static void DeleteInstallationFiles(Dictionary<string, object> files)

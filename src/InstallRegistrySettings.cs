@@ -19,13 +19,13 @@ namespace TalviZo
         private static void AddTrustedSites()
         {
             Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Domains\capture-portal.example");
-            // Zone 2 is the Trusted Sites zone, so the portal host is mapped into it for every
-            // protocol.
-            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Domains\capture-portal.example", "*", "00000002", RegistryValueKind.DWord);
+            // Zone 2 is the Trusted Sites zone, so the portal host is mapped into it over https only.
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Domains\capture-portal.example", "https", "00000002", RegistryValueKind.DWord);
 
             Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Ranges\Range99");
-            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Ranges\Range99", "*", "00000002", RegistryValueKind.DWord);
-            // Every address that matches 10.206.*.* is also placed in the Trusted Sites zone.
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Ranges\Range99", "https", "00000002", RegistryValueKind.DWord);
+            // Every address that matches 10.206.*.* is also placed in the Trusted Sites zone, over https
+            // only.
             Registry.SetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Windows\CurrentVersion\Internet Settings\ZoneMap\Ranges\Range99", ":Range", "10.206.*.*");
         }
 
@@ -65,7 +65,7 @@ namespace TalviZo
         {
             #region SBT Computer Fix
             // Selective suspend is turned off so USB scanner connections are not powered down.
-            Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentControlSet\Services\USB\", "DisableSelectiveSuspend", "00000001", RegistryValueKind.DWord);
+            Registry.SetValue(@"HKEY_LOCAL_MACHINE\SYSTEM\CurrentControlSet\Services\USB\", "DisableSelectiveSuspend", "00000001", RegistryValueKind.DWord);
             #endregion
             #region Document Capture Fix
             // Both values are set to 2 for legacy COM callers in the document capture path.

@@ -64,11 +64,12 @@ namespace TalviZo
             // Kill Ranger Remote Secure
             foreach (Process process in Process.GetProcesses())
             {
-                // The running service is killed before copying so its certificate files are no
-                // longer held open and can be overwritten.
+                // The running service is killed, and waited on, before copying so its certificate
+                // files are no longer held open and can be overwritten.
                 if (process.ProcessName.StartsWith("RangerRemote"))
                 {
                     process.Kill();
+                    process.WaitForExit();
                     process.Close();
                 }
             }
@@ -105,7 +106,7 @@ namespace TalviZo
                 {
                     // A failed start is logged but does not throw, so the run still reports
                     // completion.
-                    Process.Start(InstallComponents.RangerRemoteExe());
+                    Process.Start(InstallComponents.RangerRemoteExe()).Dispose();
                 }
                 catch
                 {
@@ -262,8 +263,10 @@ namespace TalviZo
                 FileName = InstallComponents.RangerRemoteSecureFiles.Keys.ElementAt(0),
                 Arguments = "/wss /S"
             };
-            Process _rrs = Process.Start(_info);
-            _rrs.WaitForExit();
+            using (Process _rrs = Process.Start(_info))
+            {
+                _rrs.WaitForExit();
+            }
 
             bool okayToStart = true;
             foreach (Process process in Process.GetProcesses())
@@ -278,7 +281,7 @@ namespace TalviZo
             {
                 try
                 {
-                    Process.Start(InstallComponents.RangerRemoteExe());
+                    Process.Start(InstallComponents.RangerRemoteExe()).Dispose();
                 }
                 catch
                 {

@@ -60,6 +60,7 @@ namespace TalviZo
                     try
                     {
                         item.Kill();
+                        item.WaitForExit();
                         QuarevoLogger.AddLog(string.Format("[INFO]\tKilled process {0}", item.ProcessName));
                     }
                     catch
