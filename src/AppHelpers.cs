@@ -12,7 +12,7 @@ namespace TalviZo
     {
         public static string ReturnUserName()
         {
-            return Environment.UserName.ToString();
+            return Environment.UserName;
         }
 
         public static string ReturnAppName()

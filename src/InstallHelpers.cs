@@ -15,7 +15,7 @@ namespace TalviZo
         {
             try
             {
-                ReportProgress(control, string.Format("{0}", methodAction), currentProgress);
+                ReportProgress(control, methodAction, currentProgress);
                 action.Invoke();
                 ReportProgress(control, string.Format("{0} Complete", methodAction), endProgress);
             }

@@ -40,7 +40,7 @@ namespace TalviZo
             _main.FromController_ShowWorking();
 
             QuarevoLogger.AddLog(new string('*', 50));
-            ToMain_ShowMainText(String.Format("Installing {0}", AppHelpers.ReturnAppName()));
+            ToMain_ShowMainText(string.Format("Installing {0}", AppHelpers.ReturnAppName()));
 
             QuarevoInstaller _installer = new QuarevoInstaller(this);
             // Only the certificate override runs here, and not the full install.

@@ -16,9 +16,8 @@ namespace TalviZo
         {
             // Each line is a microsecond timestamp, the user name and the message, separated by
             // tabs.
-            MessageQueue.Enqueue(string.Format("{0}\t", DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss.ffffff")) +
-                                          string.Format("{0}\t", Environment.UserName.ToString()) +
-                                          string.Format("{0}", message));
+            MessageQueue.Enqueue(string.Format("{0}\t{1}\t{2}", DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss.ffffff"),
+                                               Environment.UserName, message));
         }
 
         public static void WriteLog(string fileName)
