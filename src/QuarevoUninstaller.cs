@@ -52,10 +52,9 @@ namespace TalviZo
         {
             foreach (string processName in UninstallComponents.SBTProcessesToKill)
             {
-                Process[] p = Process.GetProcessesByName(processName);
                 // A process that cannot be killed is logged and skipped, so one failure does not
                 // stop the rest.
-                foreach (var item in p)
+                foreach (var item in Process.GetProcessesByName(processName))
                 {
                     try
                     {
