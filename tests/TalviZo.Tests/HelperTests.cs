@@ -54,7 +54,7 @@ namespace TalviZo.Tests
             Assert.False(File.Exists(Path.Combine(folder, "number.dat")));
             Assert.False(Directory.Exists(Path.Combine(folder, "missing")));
             Assert.True(Logged("[ERROR]\tUnable to Write File: number.dat"));
-            Assert.False(QuarevoLogger.MessageQueue.Any(line => line.Contains("skipped.ini")));
+            Assert.DoesNotContain(QuarevoLogger.MessageQueue, line => line.Contains("skipped.ini"));
             Directory.Delete(folder, true);
         }
     }
